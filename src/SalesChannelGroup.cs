@@ -39,8 +39,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
             String sqlQuery = "";
             try
             {
-                // The local sortColumn is always empty at this point, so this branch is the one
-                // taken and orderByColumn does not affect the query.
+                sortColumn = orderByColumn;
                 if (sortColumn.Trim() == "")
                 {
                     sqlQuery = "SELECT SaleChanGrouID FROM vwSalesChannelGroup";

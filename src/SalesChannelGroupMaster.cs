@@ -29,7 +29,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
                 masterValDAL = new MasterValidate(dataLibrary);
                 // The DEMasters constant picks which master's uniqueness rules apply; passing
                 // another master's constant would check the row against the wrong list.
-                return masterValDAL.CheckUniqueValidation(saleChanGroupRow, Shared.VMGold.DEMasters.SALES_CHANNEL_GROUP_MASTER);
+                return masterValDAL.CheckUniqueValidation(saleChanGroupRow, Shared.VMGold.DEMasters.SalesChannelGroup);
             }
             catch
             {
