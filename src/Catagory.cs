@@ -115,8 +115,8 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
 
                 if (catagory["CateID"] == DBNull.Value)
                 {
-                    // The ID is computed from the current maximum before the insert runs. Two
-                    // saves running at once can read the same maximum.
+                    // The ID is computed from the current maximum before the insert runs; the save
+                    // procedure takes the next free ID when another save has taken this one.
                     key = this.GetNewID("UCCategory", "CateID");
                     strSQLQuery.Append("EXECUTE spCatagorySave ");
                 }

@@ -143,7 +143,8 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
                     : Convert.ToInt32(salesChannelGrpRow["SaleChanGrouID"]);
                 if (key == 0)
                 {
-                    // The ID is computed from the current maximum right before the insert.
+                    // The ID is computed from the current maximum right before the insert; the save
+                    // procedure takes the next free ID when another save has taken this one.
                     key = GetNewID("UCSaleChanGrou", "SaleChanGrouID");
                     strSQLQuery.Append("EXECUTE spSalesChannelGroupSave " + key + ",");
 

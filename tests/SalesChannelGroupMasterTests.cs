@@ -1,6 +1,9 @@
 #region Namespaces
 using System;
 using System.Data;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 
 using Bralerio.AppServices.DataAccess.IDAL.VMGold;
 using Bralerio.Shared.DataAccess;
@@ -38,6 +41,18 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold.Tests
             this.master.SaveMaster(row);
             Assert.Equal("Wholesale", this.master.GetMasterRow(2)["SaleChanGrouDesc"]);
             Assert.Equal(new[] { 1, 2 }, TestDatabase.Keys(this.master.GetMasterKeyData("")));
+        }
+
+        [Fact]
+        public void SaveMaster_GivesGroupsSavedAtOnceEachTheirOwnId()
+        {
+            Barrier barrier = new Barrier(8);
+            Task.WaitAll(Enumerable.Range(0, 8).Select(index => Task.Factory.StartNew(() =>
+            {
+                barrier.SignalAndWait();
+                this.Add("C" + index, "Channel " + index);
+            }, TaskCreationOptions.LongRunning)).ToArray());
+            Assert.Equal(Enumerable.Range(1, 8), TestDatabase.Keys(this.master.GetMasterKeyData("")));
         }
 
         [Fact]
