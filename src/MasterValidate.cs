@@ -64,7 +64,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
                                 "SELECT COUNT(*) FROM UCEmplDesiMast WHERE DesiID <> " + designationID
                                 + "  AND DesiName = " + StringLibrary.ConvertToEscapeQuote(Convert.ToString(masterRow["DesiName"]), "'", "'");
                         }
-                        Int32 resultValue = Convert.ToInt32(dataLibrary.ExecuteScalar(CommandType.Text, sqlQuery.ToString()));
+                        Int32 resultValue = Convert.ToInt32(dataLibrary.ExecuteScalar(CommandType.Text, sqlQuery));
                         if (resultValue > 0)
                         {
                             errors.Add(new Error(ErrorTypes.UniqueError, SeverityTypes.Error, 0,

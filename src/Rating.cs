@@ -118,7 +118,7 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
                 // ModiBy must be set, because a DBNull value makes Convert.ToInt32 throw and
                 // nothing is saved.
                 strSQLQuery.Append(Convert.ToInt32(masterRow["ModiBy"]) + " ,");
-                strSQLQuery.Append(Convert.ToInt32(key));
+                strSQLQuery.Append(key);
 
                 this.dataLibrary.ExecuteNonQuery(CommandType.Text, strSQLQuery.ToString());
                 isSuccess = true;
