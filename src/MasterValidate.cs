@@ -37,12 +37,9 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
             Int32 pk = 0;
             DataTable checkUniqueDataTable = null;
             String sqlQuery = "";
-            int designationID = 0, ratingCodeCount =0,ratingDescCount =0,catagoryCount = 0, salesChannel =0;
-            IDbDataParameter[] parameters = null;
+            int designationID = 0, ratingCodeCount =0,ratingDescCount =0, salesChannel =0;
             try
             {
-                // This array is never filled; all the queries here are built as text.
-                parameters = new IDbDataParameter[4];
                 ErrorCollection errors = new ErrorCollection();
                 switch (deMaster)
                 {
