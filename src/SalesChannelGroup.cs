@@ -105,9 +105,9 @@ namespace Bralerio.AppServices.DataAccess.AccessDAL.VMGold
                 this.dataLibrary.ExecuteNonQuery(CommandType.Text, sqlQuery);
                 isSuccess = true;
             }
-            catch (OleDbException DbException)
+            catch (OleDbException dbException)
             {
-                if (DbException.ErrorCode == -2147467259)
+                if (dbException.ErrorCode == -2147467259)
                 {
                     errors.Add(new Error(ErrorTypes.UniqueError, SeverityTypes.Error, 0,
                                                            "Code", 
